@@ -18,9 +18,9 @@ namespace App.Configuration
 		/// Returns the packed checksum, not a byte count: high sum in the upper 16 bits, low sum in
 		/// the lower 16.
 		/// </summary>
-		public long Length()
+		public long Length
 		{
-			return checksum;
+			get { return checksum; }
 		}
 
 		public Adler32Checksum()

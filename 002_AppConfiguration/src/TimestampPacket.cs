@@ -45,9 +45,9 @@ namespace App.Configuration
         /// <summary>
         /// Fixed identifier of this block kind, returned the same for every instance.
         /// </summary>
-        public short Level()
+        public short Level
         {
-            return 21589;
+            get { return 21589; }
         }
 
         /// <summary>
