@@ -138,7 +138,7 @@ namespace App.Configuration
 				// the dialog closes, so later calls create a fresh placeholder rather than
 				// touching a disposed form.
 				this.info.Data = form;
-				form.AddLinkClickedHandler(OnLinkClicked);
+				form.AddLinkClicked(OnLinkClicked);
 				Message.AttachLoadHandler(form, OnFormLoad, 'Ē', 271);
 				ConfigException.SetRightToLeft(form, this.TextDirection(), '\u007F', 'P');
 				ServiceConfig.SetRightToLeft(form, this.ShowHelp(), 261, 367);
@@ -147,7 +147,7 @@ namespace App.Configuration
 				this.info.Data = null;
 				// Read the check box and the chosen button after the modal call returns but before
 				// the finally block disposes the form.
-				this.CheckedState(form.GetCheckedState());
+				this.CheckedState(form.GetCheckState());
 				// The chosen button's tag must be a UserSettings. Its Owner() is the LinkResult
 				// stored as this box's result.
 				this.Result(((UserSettings)MessageDialogs.GetControlTag(form, 220, 240)).Owner());
@@ -172,76 +172,76 @@ namespace App.Configuration
 		}
 
 		/// <summary>
-		/// Runs once the form loads. It copies every setting onto it between BeginUpdate and
-		/// EndUpdate so the form sees them as one batch.
+		/// Runs once the form loads. It copies every setting onto it between SuspendLayouts and
+		/// ResumeLayouts so the form sees them as one batch.
 		/// </summary>
 		private void OnFormLoad(object sender, EventArgs e)
 		{
-			this.info.Data.BeginUpdate();
-			this.info.Data.SetText(this.Text());
+			this.info.Data.SuspendLayouts();
+			this.info.Data.SetSubtitle(this.Text());
 			// Links added before the form existed live on a stand-alone LinkLabel. On load they
 			// are moved onto the form's label and the placeholder is disposed. From then on the
 			// field refers to the form's label, so later additions go straight to the form. The
 			// equality check skips the move when the field already is the form's label.
-			if (this.info.HostLabel != null && !SystemHelpers.AreEqual(this.info.HostLabel, this.info.Data.GetTextLabel(), 511, 'ǲ'))
+			if (this.info.HostLabel != null && !SystemHelpers.AreEqual(this.info.HostLabel, this.info.Data.GetPrimaryLink(), 511, 'ǲ'))
 			{
 				foreach (LinkLabel.Link link in this.Links())
 				{
-					SystemHelpers.GetLinkCollection(this.info.Data.GetTextLabel(), '#', 122).Add(link);
+					SystemHelpers.GetLinkCollection(this.info.Data.GetPrimaryLink(), '#', 122).Add(link);
 				}
 				Token.DisposeControl(this.info.HostLabel, '´', 216);
-				this.info.HostLabel = this.info.Data.GetTextLabel();
+				this.info.HostLabel = this.info.Data.GetPrimaryLink();
 			}
-			this.info.Data.SetCaption(this.Caption());
-			this.info.Data.SetHeading(this.Heading());
-			this.info.Data.SetChoices(this.Choices());
-			this.info.Data.SetAlignment(this.Alignment());
+			this.info.Data.SetText(this.Caption());
+			this.info.Data.SetDescription(this.Heading());
+			this.info.Data.SetResults(this.Choices());
+			this.info.Data.ApplyPageStyle(this.Alignment());
 			// Icon, banner and context are applied only when set, so a null leaves whatever the
 			// form shows by default.
 			if (this.Icon() != null)
 			{
-				this.info.Data.SetIcon(this.Icon());
+				this.info.Data.SetHeaderImage(this.Icon());
 			}
-			this.info.Data.SetLayout(this.Layout());
+			this.info.Data.SetPage(this.Layout());
 			if (this.Banner() != null)
 			{
-				this.info.Data.SetBanner(this.Banner());
+				this.info.Data.SetPreviewImage(this.Banner());
 			}
 			this.info.Data.SetFooter(this.Footer());
-			if (this.info.TargetLabel != null && !SystemHelpers.AreEqual(this.info.TargetLabel, this.info.Data.GetExtraLinksLabel(), 158, '\u0093'))
+			if (this.info.TargetLabel != null && !SystemHelpers.AreEqual(this.info.TargetLabel, this.info.Data.GetSecondaryLink(), 158, '\u0093'))
 			{
 				foreach (LinkLabel.Link link in this.ExtraLinks())
 				{
-					SystemHelpers.GetLinkCollection(this.info.Data.GetExtraLinksLabel(), 'ȧ', 638).Add(link);
+					SystemHelpers.GetLinkCollection(this.info.Data.GetSecondaryLink(), 'ȧ', 638).Add(link);
 				}
 				Token.DisposeControl(this.info.TargetLabel, '˧', 651);
-				this.info.TargetLabel = this.info.Data.GetExtraLinksLabel();
+				this.info.TargetLabel = this.info.Data.GetSecondaryLink();
 			}
-			this.info.Data.SetMode(this.Mode());
-			this.info.Data.SetCheckedState(this.CheckedState());
-			this.info.Data.SetDescription(this.Description());
-			this.info.Data.SetDismissible(this.IsDismissible());
-			this.info.Data.SetDetail(this.Detail());
+			this.info.Data.SetSelection(this.Mode());
+			this.info.Data.SetCheckState(this.CheckedState());
+			this.info.Data.SetCheckText(this.Description());
+			this.info.Data.SetModified(this.IsDismissible());
+			this.info.Data.SetLinkText(this.Detail());
 			// Button links go to the command label when IsDismissible() is true and to the button
 			// label otherwise. The same choice is made here and in ButtonLinks().
-			if (this.info.FocusLabel != null && !SystemHelpers.AreEqual(this.info.FocusLabel, ControlHelpers.Select<StyledLinkLabel>(this.IsDismissible(), this.info.Data.GetCommandLabel(), this.info.Data.GetButtonLabel()), 559, 'Ȣ'))
+			if (this.info.FocusLabel != null && !SystemHelpers.AreEqual(this.info.FocusLabel, ControlHelpers.Select<StyledLinkLabel>(this.IsDismissible(), this.info.Data.GetTertiaryLink(), this.info.Data.GetLinkLabel()), 559, 'Ȣ'))
 			{
 				foreach (LinkLabel.Link link in this.ButtonLinks())
 				{
-					SystemHelpers.GetLinkCollection(ControlHelpers.Select<StyledLinkLabel>(this.IsDismissible(), this.info.Data.GetCommandLabel(), this.info.Data.GetButtonLabel()), 'ƛ', 450).Add(link);
+					SystemHelpers.GetLinkCollection(ControlHelpers.Select<StyledLinkLabel>(this.IsDismissible(), this.info.Data.GetTertiaryLink(), this.info.Data.GetLinkLabel()), 'ƛ', 450).Add(link);
 				}
 				Token.DisposeControl(this.info.FocusLabel, 'ʋ', 743);
-				this.info.FocusLabel = ControlHelpers.Select<StyledLinkLabel>(this.IsDismissible(), this.info.Data.GetCommandLabel(), this.info.Data.GetButtonLabel());
+				this.info.FocusLabel = ControlHelpers.Select<StyledLinkLabel>(this.IsDismissible(), this.info.Data.GetTertiaryLink(), this.info.Data.GetLinkLabel());
 			}
-			this.info.Data.SetLinkEnabled(this.IsLinkEnabled());
-			this.info.Data.SetUrl(this.Url());
-			this.info.Data.SetHint(this.Hint());
-			this.info.Data.SetFocusedControl(this.FocusedControl());
+			this.info.Data.SetHasErrors(this.IsLinkEnabled());
+			this.info.Data.SetTitle(this.Url());
+			this.info.Data.SetHelpText(this.Hint());
+			this.info.Data.SetDetailControl(this.FocusedControl());
 			if (this.Context() != null)
 			{
-				this.info.Data.SetContext(this.Context());
+				this.info.Data.SetActiveStyle(this.Context());
 			}
-			this.info.Data.EndUpdate();
+			this.info.Data.ResumeLayouts();
 		}
 
 		public FixedBlock76 Context()
@@ -283,7 +283,7 @@ namespace App.Configuration
 				}
 				else
 				{
-					this.info.HostLabel = this.info.Data.GetTextLabel();
+					this.info.HostLabel = this.info.Data.GetPrimaryLink();
 				}
 			}
 			return SystemHelpers.GetLinkCollection(this.info.HostLabel, 'ã', 186);
@@ -359,7 +359,7 @@ namespace App.Configuration
 				}
 				else
 				{
-					this.info.TargetLabel = this.info.Data.GetExtraLinksLabel();
+					this.info.TargetLabel = this.info.Data.GetSecondaryLink();
 				}
 			}
 			return SystemHelpers.GetLinkCollection(this.info.TargetLabel, 'ǡ', 440);
@@ -440,7 +440,7 @@ namespace App.Configuration
 				}
 				else
 				{
-					this.info.FocusLabel = ControlHelpers.Select<StyledLinkLabel>(this.IsDismissible(), this.info.Data.GetCommandLabel(), this.info.Data.GetButtonLabel());
+					this.info.FocusLabel = ControlHelpers.Select<StyledLinkLabel>(this.IsDismissible(), this.info.Data.GetTertiaryLink(), this.info.Data.GetLinkLabel());
 				}
 			}
 			return SystemHelpers.GetLinkCollection(this.info.FocusLabel, '®', 247);
