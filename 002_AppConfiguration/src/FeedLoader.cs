@@ -120,11 +120,7 @@ namespace App.Configuration
                 ArrayList l = new ArrayList();
                 foreach (XmlNode node2 in node.ChildNodes)
                 {
-                    // Entries are classified by each child's InnerText, not by its element name,
-                    // so only a child whose whole text is exactly "file", "zip", "req" or "md5"
-                    // (case-sensitive) becomes an entry; the title and link children are skipped
-                    // unless their text happens to match.
-                    switch (node2.InnerText)
+                    switch (node2.Name)
                     {
                         case "file":
                             l.Add(new FeedEntry(FieldKind.Text, node2 as XmlNode));
@@ -168,7 +164,7 @@ namespace App.Configuration
             public FeedEntry(FieldKind kind, XmlNode node)
             {
                 this.kind = kind;
-                // Keeps the child's full text, which is the same string that chose its kind.
+                // Keeps the child's full text.
                 this.text = node.InnerText;
             }
 

@@ -1,0 +1,6 @@
+namespace App.Configuration
+{
+	public interface IStreamHandle
+	{
+	}
+}
