@@ -327,6 +327,18 @@ namespace App.Configuration
 		{
 			this_param.FileName = fileName;
 		}
+
+		[System.Security.SecuritySafeCritical]
+		internal static void ႷႤ(System.Windows.Forms.Control control, int unused1, int unused2)
+		{
+			control.SuspendLayout();
+		}
+
+		[System.Security.SecuritySafeCritical]
+		internal static void ႷႳ(System.Windows.Forms.ListViewItem item, object tag, int unused1, char unused2)
+		{
+			item.Tag = tag;
+		}
 		#endregion
 	}
 }
