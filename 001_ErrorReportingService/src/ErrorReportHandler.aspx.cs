@@ -19,7 +19,7 @@ namespace ErrorReportingService
             var contentLen = request.ContentLength;
             var contnetBytes = new byte[contentLen];
             request.InputStream.Read(contnetBytes, 0,contentLen);
-            var reportBody =    System.Text.Encoding.Unicode.GetString(contnetBytes);
+            var reportBody =    System.Text.Encoding.UTF8.GetString(contnetBytes);
             var reportsFolder = GetReportsFolder();
             if (!Directory.Exists(reportsFolder))
             {

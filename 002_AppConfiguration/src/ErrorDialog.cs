@@ -242,9 +242,7 @@ namespace App.Configuration
 				ASCIIEncoding encoding = new ASCIIEncoding();
 				byte[] data = encoding.GetBytes(postData);
 
-				// The request is created from ApplicationTitle, not ReportEndpoint; ReportEndpoint
-				// is only used in the messages shown to the user after sending.
-				HttpWebRequest request = (HttpWebRequest)WebRequest.Create(ApplicationTitle);
+				HttpWebRequest request = (HttpWebRequest)WebRequest.Create(ReportEndpoint);
 				request.KeepAlive = false;
 				request.Method = RegistryInstallInfo.DecryptString('¥', 1640683662, null, 1);
 				request.ContentType = RegistryInstallInfo.DecryptString('è', 1640683649, null, 7);
