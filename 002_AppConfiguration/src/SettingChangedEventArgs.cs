@@ -141,12 +141,15 @@ namespace App.Configuration
     {
         private System.ComponentModel.IContainer components;
         private Panel buttonPanel;
-        private ImageBrowserForm source;
+        private SettingsForm source;
         private Button actionButton;
 
         public MainForm()
         {
             this.InitializeComponent();
+            // DialogResult alone closes the form only when it is shown modally; as the main
+            // window it is closed here.
+            actionButton.Click += delegate { Close(); };
         }
 
         protected override void Dispose(bool disposing)
@@ -161,7 +164,7 @@ namespace App.Configuration
         private void InitializeComponent()
         {
             System.Resources.ResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MainForm));
-            source = new ImageBrowserForm();
+            source = new SettingsForm();
             buttonPanel = new Panel();
             actionButton = new Button();
             ControlHelper.Ⴄ(buttonPanel, 948, 910);

@@ -53,12 +53,22 @@ namespace App.Configuration {
 }
 
 namespace App.Configuration {
-    internal sealed class FileSettingsProvider : ConfigSource {
+    internal sealed class FileSettingsProvider : XmlSettingsProviderBase {
         /// <summary>
-        /// Supplies the default value that ConfigSource asks its subclasses for.
+        /// The settings file: its name with environment variables expanded, in the program's folder
+        /// unless the name is a full path.
         /// </summary>
-        protected override string GetDefaultValue() {
-            return ItemSet.LookupString(1999541474, 5, 6);
+        internal static string FilePath {
+            get {
+                return Path.Combine(Application.StartupPath, ResolvePath(ItemSet.LookupString(1999541474, 5, 6), 62, 0));
+            }
+        }
+
+        /// <summary>
+        /// Supplies the file path that XmlSettingsProviderBase asks its subclasses for.
+        /// </summary>
+        protected override string GetFilePath() {
+            return FilePath;
         }
 
         public FileSettingsProvider() {

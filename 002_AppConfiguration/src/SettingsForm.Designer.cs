@@ -74,6 +74,7 @@ namespace App.Configuration
         }
 
 
+        [Serializable]
         [global::System.Runtime.InteropServices.StructLayout(System.Runtime.InteropServices.LayoutKind.Auto)]
         internal struct LayoutPair
         {

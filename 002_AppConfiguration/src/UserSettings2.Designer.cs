@@ -79,7 +79,7 @@ namespace App.Configuration {
         }
 
         private static void OnApplicationExit(object sender, System.EventArgs e) {
-            Archive.SaveSettings(UserSettings2.defaultInstance, 897, 906);
+            SaveDefault();
         }
 
         internal static System.AggregateException UnwrapAggregate(System.AggregateException exception, short tag, int seed) {

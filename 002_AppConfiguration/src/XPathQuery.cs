@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Security;
 using System.Xml;
@@ -6,6 +7,7 @@ namespace App.Configuration
 {
 	internal static class XPathQuery
 	{
+		[Serializable]
 		internal struct DataRecord
 		{
 			internal int Ⴈ;

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Specialized;
 using System.Configuration;
+using System.Drawing;
 using System.IO;
+using System.Security;
 using System.Windows.Forms;
 using System.Xml;
 using System.Text;
@@ -94,6 +96,21 @@ namespace App.Configuration {
         values.Add(value);
       }
       return values;
+    }
+
+    [SecuritySafeCritical]
+    internal static Color GetDefaultColor(int selector, int key) {
+      // The selector is XOR-ed with the key and offset by 73: 0 gives Color.Transparent (the
+      // buttons and labels), 1 gives SystemColors.Window (MainForm's page), anything else
+      // Color.Empty.
+      switch((selector ^ key) - 73) {
+        case 0:
+          return Color.Transparent;
+        case 1:
+          return SystemColors.Window;
+        default:
+          return Color.Empty;
+      }
     }
   }
 }
