@@ -36,15 +36,15 @@ namespace App.Configuration
 		{
 			// The installed version must be captured before the list is filled, since each row and
 			// the button state compare against it.
-			this.currentVersion = (ComponentVersion)items.GetRepository().GetParent;
+			this.currentVersion = (ComponentVersion)items.GetRepository().GetParent();
 			// Clearing first keeps repeated calls from stacking duplicate rows.
 			InteropHelpers.GetListViewItems(this.versionList, 'ϑ', 'ϣ').Clear();
 			ComponentVersion[] versions = (ComponentVersion[])items.GetItems();
 			for (int i = 0; i < versions.Length; i++)
 			{
 				ComponentVersion version = versions[i];
-				ListViewItem item = new ListViewItem(ResourceStrings2.FormatValue(version.Version, 574, 'ɻ'));
-				FeedLoader.FeedEntry.GetSubItems(item, 735, 705).Add(version.Name);
+				ListViewItem item = new ListViewItem(ResourceStrings2.FormatValue(version.Version(), 574, 'ɻ'));
+				FeedLoader.FeedEntry.GetSubItems(item, 735, 705).Add(version.Name());
 				// Only the row equal to the installed version gets the third column; other rows
 				// leave it empty.
 				if (SystemHelpers.AreEqual(version, this.currentVersion, 508, 'ǲ'))

@@ -1,6 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Net;
 using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
 
 namespace App.Configuration
 {
@@ -91,7 +95,7 @@ namespace App.Configuration
         {
             UserSettings2.Instance.SetSetting(node.GetTitle(), name);
             // Saves immediately, so every rename writes the settings store.
-            UserSettings2.Save();
+            UserSettings2.Instance.Save();
         }
 
         /// <summary>
@@ -276,6 +280,61 @@ namespace App.Configuration
 
         #region Internal Operations
 
+        /// <summary>
+        /// Checks for an update of a set in None: the update document is read from the server named
+        /// in the config file of the entry's folder, the file FileCopyJob opens for the update. The
+        /// result is kept for CreateResult; its title becomes the text, and the set ends Available
+        /// when there is a newer version, Ready when there is none, and Blocked when the check fails.
+        /// </summary>
+        private void LoadItems()
+        {
+            try
+            {
+                XmlConfigFile config = new XmlConfigFile(null, node.GetSource());
+                settings = new ValueReader().CreateResult(config.Description, null, node.GetVersion(), node.GetVersion(), null);
+            }
+            catch (ConfigException ex)
+            {
+                SetText(ex.Message);
+                SetKind(ItemKind.Blocked);
+                return;
+            }
+
+            SetText(settings.Title);
+            switch (settings.Source)
+            {
+                case LoadOption.Primary:
+                    SetKind(ItemKind.Available);
+                    break;
+                case LoadOption.None:
+                    SetKind(ItemKind.Ready);
+                    break;
+                default:
+                    SetKind(ItemKind.Blocked);
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Runs the update of a Queued set with the result LoadItems kept, on the queue's thread:
+        /// FileCopyJob opens the config file in the entry's folder, its status and detail texts
+        /// become the set's text, and its result message sets Ready or Blocked. A result that
+        /// asks for at least the download version runs the installer instead of the update.
+        /// </summary>
+        private ItemFlags CreateResult()
+        {
+            using (FileCopyJob job = new FileCopyJob())
+            {
+                job.Arguments = node.GetSource();
+                job.StatusChanged += SetStatusText;
+                job.DetailChanged += SetFormattedText;
+                job.ErrorOccurred += OnMessageReceived;
+                job.Run(settings.Info, settings.IsReadOnly);
+            }
+
+            return ItemFlags.None;
+        }
+
         private void SetStatusText(string text)
         {
             SetText(text);
@@ -334,5 +393,31 @@ namespace App.Configuration
         }
 
         #endregion // Internal Operations
+
+        internal static string LookupString(int key, int unused1, int unused2) => HiddenText.Get(key);
+
+        [System.Security.SecuritySafeCritical]
+        internal static int GetNodeCount(XmlNodeList list, int unused1, char unused2)
+        {
+            return list.Count;
+        }
+
+        [System.Security.SecuritySafeCritical]
+        internal static IEnumerator GetNodeEnumerator(XmlNodeList list, int unused1, char unused2)
+        {
+            return list.GetEnumerator();
+        }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void SetColumnText(ColumnHeader column, string text, int unused1, char unused2)
+        {
+            column.Text = text;
+        }
+
+        [System.Security.SecuritySafeCritical]
+        internal static void SetIfModifiedSince(HttpWebRequest request, DateTime value, int unused1, char unused2)
+        {
+            request.IfModifiedSince = value;
+        }
     }
 }

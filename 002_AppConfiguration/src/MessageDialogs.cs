@@ -101,7 +101,7 @@ namespace App.Configuration
         {
             internal EventHandler PrimaryHandler;
             internal EventHandler SecondaryHandler;
-            internal Context Context;
+            internal ItemKind Context;
             internal WorkQueue Payload;
             internal string Text;
             internal ComponentVersion[] Items;

@@ -10,42 +10,30 @@ namespace App.Configuration
 		{
 		}
 
-		internal override bool IsReadOnly
+		internal override bool IsReadOnly()
 		{
-			get
-			{
-				// Read-only is decided each time from the file version reported now, so the answer
-				// can change between reads and is never cached.
-				return MinSizeButton.IsDifferentVersion(InteropHelpers.GetFileVersion(), null, 320, 357);
-			}
+			// Read-only is decided each time from the file version reported now, so the answer
+			// can change between reads and is never cached.
+			return MinSizeButton.IsDifferentVersion(InteropHelpers.GetFileVersion(), null, 320, 357);
 		}
 
-		internal override Version GetVersion
+		internal override Version GetVersion()
 		{
-			get
-			{
-				return InteropHelpers.GetFileVersion();
-			}
+			return InteropHelpers.GetFileVersion();
 		}
 
-		internal override ComponentVersion GetParent
+		internal override ComponentVersion GetParent()
 		{
-			get
-			{
-				// The parent pairs the installed version with an empty name; the dialog compares
-				// list entries against it to mark the installed one.
-				return new ComponentVersion(this.GetVersion, string.Empty);
-			}
+			// The parent pairs the installed version with an empty name; the dialog compares
+			// list entries against it to mark the installed one.
+			return new ComponentVersion(this.GetVersion(), string.Empty);
 		}
 
-		internal override string GetSource
+		internal override string GetSource()
 		{
-			get
-			{
-				// The source comes from local settings on every read, not from the constructor
-				// arguments.
-				return InteropHelpers.ReadConfigString();
-			}
+			// The source comes from local settings on every read, not from the constructor
+			// arguments.
+			return InteropHelpers.ReadConfigString();
 		}
 
 		/// <summary>

@@ -100,6 +100,8 @@ namespace App.Configuration
             return false;
         }
 
+        internal static string DecodeLookupString(object unused1, int unused2, int key) => HiddenText.Get(key);
+
         /// <summary>
         /// Returns the smaller of two values.
         /// </summary>

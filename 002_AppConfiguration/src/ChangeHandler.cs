@@ -1,0 +1,6 @@
+using System;
+
+namespace App.Configuration
+{
+	public delegate void ChangeHandler(object sender, EventArgs e);
+}

@@ -1,0 +1,10 @@
+namespace App.Configuration
+{
+	/// <summary>
+	/// The result of processing a component set; nothing reads it yet.
+	/// </summary>
+	internal enum ItemFlags
+	{
+		None
+	}
+}

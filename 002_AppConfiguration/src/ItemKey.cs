@@ -1,0 +1,6 @@
+namespace App.Configuration
+{
+	internal sealed class ItemKey
+	{
+	}
+}
