@@ -229,6 +229,33 @@ namespace App.Configuration
 			FileSyncTools(m_cUpdateInfo, false);
 		}
 
+		private void PerformUpdate()
+		{
+			ViewOptions cOptions = m_cDocument.GetOptions();
+
+			//Fill the options: archive and folder address, install directory, download directory
+			cOptions.SetWindow(FixedBlock1024.Loading);
+			cOptions.SetLabel(m_cUpdateInfo.HasProductName ? m_cUpdateInfo.ProductTitle : null);
+			cOptions.SetName(m_cUpdateInfo.ProductName);
+			if (m_cUpdateInfo.HasInstallDirectory())
+				cOptions.SetTooltip(AppendSeparator(m_cUpdateInfo.InstallDirectory));
+			cOptions.SetSubtitle(CreateTempDirectory());
+
+			//Download the new files, add the current ones they do not replace, drop the listed ones
+			DownloadContent();
+			CopyDirectoryExceptDocument(m_cConfig.ConfigLocation, cOptions.GetSubtitle());
+			RemoveListedFiles(cOptions.GetSubtitle());
+
+			//Move them to the install directory and point the config there
+			ApplyInstallDirectory();
+
+			cOptions.SetWindow(FixedBlock1024.Ready);
+			m_cDocument.Save();
+
+			if (!string.IsNullOrEmpty(m_cUpdateInfo.Changes))
+				OpenFile(m_cUpdateInfo);
+		}
+
 		private void RecordFailure()
 		{
 			if (m_cDocument == null)

@@ -6,6 +6,8 @@ namespace App.Configuration
 {
 	public class ItemLoader
 	{
+		internal static byte[] Blob = new byte[238];
+
 		private string[] names;
 
 		private ServiceConfig[] items;

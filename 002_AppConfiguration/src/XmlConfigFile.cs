@@ -131,8 +131,8 @@ namespace App.Configuration
 			}
 
 			feat = xml.CreateElement("force");
-			// Any mode other than Off is written as "force".
-			feat.InnerText = (Mode != ConfigMode.Off) ? "force" : "no";
+			// Any mode other than Off is written as "true", the text Load reads as On.
+			feat.InnerText = (Mode != ConfigMode.Off) ? "true" : "no";
 			root.AppendChild(feat);
 
 			#endregion construction of the XML

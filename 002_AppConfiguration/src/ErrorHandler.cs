@@ -1,0 +1,4 @@
+namespace App.Configuration
+{
+	public delegate void ErrorHandler(object sender, MessageEventArgs e);
+}
