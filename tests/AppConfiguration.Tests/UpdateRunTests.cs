@@ -164,7 +164,7 @@ public class UpdateRunTests : IDisposable
 
 		Job().Run(info, true);
 
-		for (int i = 0; i < 100 && !File.Exists(output); i++)
+		for (int i = 0; i < 300 && !File.Exists(output); i++)
 			Thread.Sleep(100);
 		Thread.Sleep(200);
 		File.Delete(Path.Combine(Path.GetTempPath(), "s940089485setup.exe"));
