@@ -16,7 +16,7 @@ namespace App.Configuration
 		}
 
 		/// <summary>
-		/// The folder the installer is downloaded into.
+		/// The folder the release notes are downloaded into.
 		/// </summary>
 		internal static string GetTitle()
 		{
