@@ -1,5 +1,5 @@
 #!/bin/bash
-# Starts the error report page: fastcgi-mono-server4 behind nginx, both on 127.0.0.1.
+# Starts the error report page: fastcgi-mono-server4 behind Apache httpd, both on 127.0.0.1.
 # Usage: run-service.sh REPORTS_FOLDER [PORT]   (PORT defaults to 8088; fastcgi listens on PORT+1000)
 # Both run in the background; stop them with: kill $(cat WORK/*.pid)  (WORK is printed below).
 set -e
@@ -16,14 +16,14 @@ mkdir -p "$WORK/site/bin"
 cp "$HERE/site/ErrorReport.aspx" "$WORK/site/"
 cp "$DLL" "$WORK/site/bin/"
 sed "s|key=\"ReportsFolder\" value=\"[^\"]*\"|key=\"ReportsFolder\" value=\"$REPORTS\"|" "$HERE/site/web.config" > "$WORK/site/web.config"
-sed -e "s|@WORK@|$WORK|g" -e "s|@PORT@|$PORT|g" -e "s|@FCGI_PORT@|$FCGI_PORT|g" "$HERE/nginx.conf.template" > "$WORK/nginx.conf"
+sed -e "s|@WORK@|$WORK|g" -e "s|@PORT@|$PORT|g" -e "s|@FCGI_PORT@|$FCGI_PORT|g" "$HERE/apache.conf.template" > "$WORK/apache.conf"
 
 fastcgi-mono-server4 /applications=/:"$WORK/site" /socket=tcp:127.0.0.1:$FCGI_PORT > "$WORK/fastcgi.log" 2>&1 &
 echo $! > "$WORK/fastcgi.pid"
-nginx -p "$WORK" -c "$WORK/nginx.conf" -e "$WORK/nginx-error.log" > "$WORK/nginx.log" 2>&1 &
-# nginx writes nginx.pid itself.
+/usr/sbin/apache2 -f "$WORK/apache.conf" -X > "$WORK/apache.log" 2>&1 &
+# Apache writes apache.pid itself.
 
-# Wait until fastcgi-mono-server4 and nginx accept connections.
+# Wait until fastcgi-mono-server4 and Apache accept connections.
 for p in $FCGI_PORT $PORT; do
 	for i in $(seq 100); do
 		(exec 3<>/dev/tcp/127.0.0.1/$p) 2>/dev/null && break

@@ -1,5 +1,5 @@
-// Stand-in for the start-up hook of the tool that hid the program's strings (see ../shared/NOTES.md):
-// Initialize and Ⴃ do nothing here.
+// Stand-in for the start-up hook of the tool that hid the program's strings (see the README's
+// Stand-ins section): Initialize and Ⴃ do nothing here.
 namespace App.Configuration
 {
 	internal static class Bootstrap

@@ -230,49 +230,31 @@ namespace App.Configuration
 		}
 
 		/// <summary>
-		/// Posts the report and returns normally whether or not the post succeeded, because every
-		/// exception is caught here. The catch in SendButton_Click therefore sees only failures
-		/// raised before this call.
+		/// Posts the report; a failed post (no answer, or an error status) throws to the caller.
 		/// </summary>
 		private static void SendReport(string text)
 		{
-			try
-			{
-				string postData = string.Format(ResourceStrings2.DecodeString(text, 644005916, 6), text);
-				ASCIIEncoding encoding = new ASCIIEncoding();
-				byte[] data = encoding.GetBytes(postData);
+			string postData = string.Format(ResourceStrings2.DecodeString(text, 644005916, 6), text);
+			ASCIIEncoding encoding = new ASCIIEncoding();
+			byte[] data = encoding.GetBytes(postData);
 
-				HttpWebRequest request = (HttpWebRequest)WebRequest.Create(ReportEndpoint);
-				request.KeepAlive = false;
-				request.Method = RegistryInstallInfo.DecryptString('¥', 1640683662, null, 1);
-				request.ContentType = RegistryInstallInfo.DecryptString('è', 1640683649, null, 7);
-				request.AllowAutoRedirect = false;
-				// ContentLength is taken from the string length; it matches the byte count only
-				// because ASCIIEncoding emits one byte per character, replacing non-ASCII
-				// characters with '?'.
-				request.ContentLength = postData.Length;
+			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(ReportEndpoint);
+			request.KeepAlive = false;
+			request.Method = RegistryInstallInfo.DecryptString('¥', 1640683662, null, 1);
+			request.ContentType = RegistryInstallInfo.DecryptString('è', 1640683649, null, 7);
+			request.AllowAutoRedirect = false;
+			// ContentLength is taken from the string length; it matches the byte count only
+			// because ASCIIEncoding emits one byte per character, replacing non-ASCII
+			// characters with '?'.
+			request.ContentLength = postData.Length;
 
-				try
-				{
-					Stream requestStream = request.GetRequestStream();
-					requestStream.Write(data, 0, data.Length);
-					requestStream.Close();
+			Stream requestStream = request.GetRequestStream();
+			requestStream.Write(data, 0, data.Length);
+			requestStream.Close();
 
-					HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-					response.Close();
-					_ = response.StatusCode;
-				}
-				catch (WebException ex)
-				{
-					// A WebException without a response (DNS failure, timeout) has a null
-					// Response, so this cast throws; the outer empty catch then swallows it, so
-					// SendReport never reports failure to its caller.
-					_ = ((HttpWebResponse)ex.Response).StatusCode;
-				}
-			}
-			catch
-			{
-			}
+			HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+			response.Close();
+			_ = response.StatusCode;
 		}
 
 		static ErrorDialog()
