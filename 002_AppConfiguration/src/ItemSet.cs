@@ -284,16 +284,23 @@ namespace App.Configuration
         /// Checks for an update of a set in None: the update document is read from the server named
         /// in the config file of the entry's folder, the file FileCopyJob opens for the update. The
         /// result is kept for CreateResult; its title becomes the text, and the set ends Available
-        /// when there is a newer version, Ready when there is none, and Blocked when the check fails.
+        /// when there is a newer version, Ready when there is none, and Blocked when the check fails
+        /// (with its message) or the entry has no folder (nothing installed, nothing to check).
         /// </summary>
         private void LoadItems()
         {
             try
             {
+                if (node.GetSource() == null)
+                {
+                    SetKind(ItemKind.Blocked);
+                    return;
+                }
+
                 XmlConfigFile config = new XmlConfigFile(null, node.GetSource());
                 settings = new ValueReader().CreateResult(config.Description, null, node.GetVersion(), node.GetVersion(), null);
             }
-            catch (ConfigException ex)
+            catch (Exception ex)
             {
                 SetText(ex.Message);
                 SetKind(ItemKind.Blocked);
@@ -318,8 +325,9 @@ namespace App.Configuration
         /// <summary>
         /// Runs the update of a Queued set with the result LoadItems kept, on the queue's thread:
         /// FileCopyJob opens the config file in the entry's folder, its status and detail texts
-        /// become the set's text, and its result message sets Ready or Blocked. A result that
-        /// asks for at least the download version runs the installer instead of the update.
+        /// become the set's text, and its result message sets Ready or Blocked; an exception out of
+        /// the run sets Blocked with its message. A result that asks for at least the download
+        /// version runs the installer instead of the update.
         /// </summary>
         private ItemFlags CreateResult()
         {
@@ -329,7 +337,15 @@ namespace App.Configuration
                 job.StatusChanged += SetStatusText;
                 job.DetailChanged += SetFormattedText;
                 job.ErrorOccurred += OnMessageReceived;
-                job.Run(settings.Info, settings.IsReadOnly);
+                try
+                {
+                    job.Run(settings.Info, settings.IsReadOnly);
+                }
+                catch (Exception ex)
+                {
+                    SetText(ex.Message);
+                    SetKind(ItemKind.Blocked);
+                }
             }
 
             return ItemFlags.None;

@@ -80,7 +80,9 @@ namespace App.Configuration
 			{
 				return null;
 			}
-			return new Version(FileVersionInfo.GetVersionInfo(file).FileVersion);
+			// A program file without a file version counts as not installed.
+			string version = FileVersionInfo.GetVersionInfo(file).FileVersion;
+			return version == null ? null : new Version(version);
 		}
 
 		internal override string GetSource()

@@ -23,6 +23,7 @@ public class ComponentSetTests : IDisposable
 	readonly string dir = Path.Combine(Path.GetTempPath(), "set" + Guid.NewGuid().ToString("N"), "app");
 	readonly HttpListener listener = new HttpListener();
 	string latest = "9.0";
+	int requests;
 
 	static string Build()
 	{
@@ -71,6 +72,7 @@ public class ComponentSetTests : IDisposable
 		{
 			HttpListenerContext context;
 			try { context = listener.GetContext(); } catch { return; }
+			Interlocked.Increment(ref requests);
 			// The download version 9.0 is above the installed one, so the update runs the installer,
 			// whose address (anything but the document) answers 404.
 			byte[] body = Encoding.UTF8.GetBytes("<s0><s1999542005>P</s1999542005><s749893479>" + latest + "</s749893479>" +
@@ -162,13 +164,53 @@ public class ComponentSetTests : IDisposable
 	[Fact]
 	public void ActivateRunsTheUpdateOfAnAvailableSetOnly()
 	{
+		// The run keeps its state document in "<program folder>s940089483".
+		string stateDir = Directory.CreateDirectory(Path.GetDirectoryName(typeof(FileCopyJob).Assembly.Location) + "s940089483").FullName;
+		try
+		{
+			ItemSet set = NewSet();
+			RunUntil(set, set.Reset, ItemKind.Available);
+			ItemKind end = RunUntil(set, set.Activate, ItemKind.Ready, ItemKind.Blocked);
+			Assert.True(end == ItemKind.Ready || end == ItemKind.Blocked);
+
+			set.Activate();
+			Assert.Equal(end, set.GetStatus());
+		}
+		finally
+		{
+			Directory.Delete(stateDir, true);
+		}
+	}
+
+	// Without the state folder the run throws when it saves its failure: the set ends Blocked with that message, on
+	// the queue's thread, and the process goes on.
+	[Fact]
+	public void UpdateRunThatThrowsEndsBlockedWithItsMessage()
+	{
 		ItemSet set = NewSet();
 		RunUntil(set, set.Reset, ItemKind.Available);
-		ItemKind end = RunUntil(set, set.Activate, ItemKind.Ready, ItemKind.Blocked);
-		Assert.True(end == ItemKind.Ready || end == ItemKind.Blocked);
-
+		var done = new ManualResetEvent(false);
+		set.AddChanged((s, e) => { if (set.GetStatus() == ItemKind.Blocked && set.GetName2().Contains("s940089483")) done.Set(); });
 		set.Activate();
-		Assert.Equal(end, set.GetStatus());
+		Assert.True(done.WaitOne(30000));
+	}
+
+	// Entry 1 has no registry key, so no folder: it is not checked, even with a config beside the program.
+	[Fact]
+	public void EntryWithoutFolderIsBlockedWithoutARequest()
+	{
+		string besideProgram = Path.Combine(Path.GetDirectoryName(new Uri(typeof(ItemSet).Assembly.CodeBase).LocalPath), "AutoUpdaterConfig.xml");
+		File.Copy(Path.Combine(dir, "AutoUpdaterConfig.xml"), besideProgram);
+		try
+		{
+			ItemSet set = new ItemSet(null, CommandTable.Entries[1], new WorkQueue());
+			Assert.Equal(ItemKind.Blocked, RunUntil(set, set.Reset, ItemKind.Available, ItemKind.Ready, ItemKind.Blocked));
+			Assert.Equal(0, requests);
+		}
+		finally
+		{
+			File.Delete(besideProgram);
+		}
 	}
 
 	[Fact]
