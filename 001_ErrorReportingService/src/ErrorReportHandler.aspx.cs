@@ -17,9 +17,9 @@ namespace ErrorReportingService
             base.OnLoad(e);
             var   request = this.Request;
             var contentLen = request.ContentLength;
-            var contnetBytes = new byte[contentLen];
-            request.InputStream.Read(contnetBytes, 0,contentLen);
-            var reportBody =    System.Text.Encoding.UTF8.GetString(contnetBytes);
+            var contnetBytes = new MemoryStream(contentLen);
+            request.InputStream.CopyTo(contnetBytes);
+            var reportBody =    System.Text.Encoding.UTF8.GetString(contnetBytes.ToArray());
             var reportsFolder = GetReportsFolder();
             if (!Directory.Exists(reportsFolder))
             {
