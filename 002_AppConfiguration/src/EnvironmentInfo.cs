@@ -35,7 +35,10 @@ namespace App.Configuration
 				return null;
 			}
 			object versionInfo = StringUtil.GetVersionInfo((string)path, 'g', 'Y');
-			return new System.Version((versionInfo as FileVersionInfo).FileVersion);
+			// A file without a numeric file version also gives null.
+			System.Version version;
+			System.Version.TryParse((versionInfo as FileVersionInfo).FileVersion, out version);
+			return version;
 		}
 
 		[System.Security.SecuritySafeCritical]

@@ -78,12 +78,13 @@ namespace App.Configuration
 		public void StopThread()
 		{
 			//Stop updating if not complete
-			if (m_cUpdateThread == null)
+			Thread cUpdateThread = m_cUpdateThread;
+			if (cUpdateThread == null)
 				return;
 
-			m_cUpdateThread.Join(1000);
-			if (m_cUpdateThread != null && m_cUpdateThread.ThreadState != ThreadState.Stopped)
-				m_cUpdateThread.Abort();
+			cUpdateThread.Join(1000);
+			if (cUpdateThread.ThreadState != ThreadState.Stopped)
+				cUpdateThread.Abort();
 
 			m_cUpdateThread = null;
 		}
@@ -178,30 +179,32 @@ namespace App.Configuration
 			OnStatusChanged(ProductDescriptor.DecodeLookupString(null, 3, 749893323));
 
 			//Create process
-			var proc = new System.Diagnostics.Process();
-			proc.StartInfo.FileName = strTarget;
-
-			if (blnWait)
-				proc.StartInfo.Arguments = RegistryInstallInfo.DecryptString('v', 1640684280, null, 8);
-
-			if (!blnWait || !SystemHelpers.IsBlank(cUpdateInfo.Checksum, '\u012E', 373))
+			using (var proc = new System.Diagnostics.Process())
 			{
-				if (SystemHelpers.IsBlank(proc.StartInfo.Arguments, '\u02BC', 743))
-					proc.StartInfo.Arguments = cUpdateInfo.Checksum;
-				else
-					proc.StartInfo.Arguments = proc.StartInfo.Arguments + ItemSet.LookupString(1999541921, 2, 2) + cUpdateInfo.Checksum;
+				proc.StartInfo.FileName = strTarget;
+
+				if (blnWait)
+					proc.StartInfo.Arguments = RegistryInstallInfo.DecryptString('v', 1640684280, null, 8);
+
+				if (!blnWait || !SystemHelpers.IsBlank(cUpdateInfo.Checksum, '\u012E', 373))
+				{
+					if (SystemHelpers.IsBlank(proc.StartInfo.Arguments, '\u02BC', 743))
+						proc.StartInfo.Arguments = cUpdateInfo.Checksum;
+					else
+						proc.StartInfo.Arguments = proc.StartInfo.Arguments + ItemSet.LookupString(1999541921, 2, 2) + cUpdateInfo.Checksum;
+				}
+
+				//Start
+				proc.StartInfo.UseShellExecute = false;
+				proc.Start();
+
+				if (blnWait == false)
+					return true;
+
+				//Wait for child process to close
+				proc.WaitForExit();
+				return proc.ExitCode == 0;
 			}
-
-			//Start
-			proc.StartInfo.UseShellExecute = false;
-			proc.Start();
-
-			if (blnWait == false)
-				return true;
-
-			//Wait for child process to close
-			proc.WaitForExit();
-			return proc.ExitCode == 0;
 		}
 
 		internal void OpenFile(UpdateInfo cUpdateInfo)
@@ -216,12 +219,14 @@ namespace App.Configuration
 			OnStatusChanged(ProductDescriptor.DecodeLookupString(null, 1, 749893321));
 
 			//Create process
-			var proc = new System.Diagnostics.Process();
-			proc.StartInfo.FileName = strTarget;
+			using (var proc = new System.Diagnostics.Process())
+			{
+				proc.StartInfo.FileName = strTarget;
 
-			//Start
-			proc.StartInfo.UseShellExecute = false;
-			proc.Start();
+				//Start: the shell opens the document with the program registered for it
+				proc.StartInfo.UseShellExecute = true;
+				proc.Start();
+			}
 		}
 
 		private void StartInstaller()
@@ -508,7 +513,7 @@ namespace App.Configuration
 					break;
 			}
 
-			if (intAttempts >= 50)
+			if (intAttempts > 50)
 				throw new Exception(RegistryInstallInfo.DecryptString('\u009F', 1640684239, null, 1));
 
 			Directory.CreateDirectory(strTemp);
@@ -551,7 +556,7 @@ namespace App.Configuration
 					break;
 			}
 
-			if (intCounter >= 999)
+			if (!blnCreated)
 				strPath = m_cDocument.GetOptions().GetSubtitle();
 
 			return strPath;

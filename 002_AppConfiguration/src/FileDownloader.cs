@@ -161,8 +161,11 @@ namespace App.Configuration
 			XmlNodeList locations = document.SelectNodes(RegistryInstallInfo.DecryptString('u', 1640684451, null, 8), namespaces);
 
 			SortedList list = new SortedList();
-			for (int i = 0; i < displayNames.Count; i++)
+			// Every entry of the listing has its location; its other values are taken from the
+			// same entry, as an entry such as a folder may lack one of them.
+			for (int i = 0; i < locations.Count; i++)
 			{
+				XmlNode entry = locations[i].ParentNode;
 				string location = locations[i].InnerText.ToLower(new CultureInfo(ProductDescriptor.DecodeLookupString(null, 7, 749893257))).TrimEnd(new char[] { '/' });
 				string requested = url.ToLower(new CultureInfo(ProductDescriptor.DecodeLookupString(null, 6, 749893256))).TrimEnd(new char[] { '/' });
 				if (location == requested)
@@ -171,10 +174,10 @@ namespace App.Configuration
 				}
 
 				UserSettings3 item = new UserSettings3();
-				item.Path = displayNames[i].InnerText;
-				item.Enabled = Convert.ToBoolean(Convert.ToInt32(collections[i].InnerText));
+				item.Path = GetEntryText(displayNames, entry);
+				item.Enabled = Convert.ToBoolean(Convert.ToInt32(GetEntryText(collections, entry)));
 				item.Name = locations[i].InnerText;
-				item.Updated = Convert.ToDateTime(modifiedDates[i].InnerText);
+				item.Updated = Convert.ToDateTime(GetEntryText(modifiedDates, entry));
 				list.Add(item.Name, item);
 			}
 			return list;
@@ -217,11 +220,21 @@ namespace App.Configuration
 			tempPath = ResourceStrings.ConcatenateStrings(tempPath, number.ToString(), DescriptionText.Decode(940089998, null, 8), 122, 35);
 
 			Stream file = ConfigException.OpenFile(tempPath, FileMode.Create, FileAccess.ReadWrite, 'Ǟ', 462);
-			int read = ForwardingStream.ReadBytes(source, buffer, 0, 4096, 299, 312);
-			while (read > 0)
+			try
 			{
-				file.Write(buffer, 0, read);
-				read = source.Read(buffer, 0, 4096);
+				int read = ForwardingStream.ReadBytes(source, buffer, 0, 4096, 299, 312);
+				while (read > 0)
+				{
+					file.Write(buffer, 0, read);
+					read = source.Read(buffer, 0, 4096);
+				}
+			}
+			catch
+			{
+				// A failed download leaves no partial temp file behind.
+				file.Close();
+				File.Delete(tempPath);
+				throw;
 			}
 			file.Close();
 
@@ -230,6 +243,22 @@ namespace App.Configuration
 				File.Delete(path);
 			}
 			File.Move(tempPath, path);
+		}
+
+		private static string GetEntryText(XmlNodeList nodes, XmlNode entry)
+		{
+			// The text of the node that lies inside entry, or null when entry holds none.
+			foreach (XmlNode node in nodes)
+			{
+				for (XmlNode parent = node; parent != null; parent = parent.ParentNode)
+				{
+					if (parent == entry)
+					{
+						return node.InnerText;
+					}
+				}
+			}
+			return null;
 		}
 
 		private static bool IsSingleName(string name)

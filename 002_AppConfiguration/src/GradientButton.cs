@@ -492,6 +492,7 @@ namespace App.Configuration
 			{
 				graphics.DrawImage(source, new Rectangle(0, 0, this.Size.Width, this.Size.Height), 0, 0, this.Size.Width, this.Size.Height, GraphicsUnit.Pixel, attributes);
 			}
+			attributes.Dispose();
 		}
 
 		/// <summary>
@@ -950,6 +951,7 @@ namespace App.Configuration
 				if (disposing && this.components != null)
 				{
 					this.components.Dispose();
+					this.DisposeImages();
 				}
 			}
 			finally

@@ -23,7 +23,10 @@ namespace App.Configuration
 				return null;
 			}
 			object versionInfo = Token.Ⴄ(path, 'ɶ', 'Ɉ');
-			return new Version(((FileVersionInfo)versionInfo).FileVersion);
+			// A file without a numeric file version also gives null.
+			Version version;
+			Version.TryParse(((FileVersionInfo)versionInfo).FileVersion, out version);
+			return version;
 		}
 
 		/// <summary>

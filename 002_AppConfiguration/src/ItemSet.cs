@@ -189,15 +189,15 @@ namespace App.Configuration
             } while (handlers != previous);
         }
 
-        public void RemoveChanged(ChangeHandler value)
+        public void RemoveChanged(EventHandler value)
         {
-            ChangeHandler handlers = changeHandlers;
-            ChangeHandler previous;
+            EventHandler handlers = state.PrimaryHandler;
+            EventHandler previous;
             do
             {
                 previous = handlers;
-                ChangeHandler newHandlers = (ChangeHandler)Delegate.Combine(previous, value);
-                handlers = Interlocked.CompareExchange(ref changeHandlers, newHandlers, previous);
+                EventHandler newHandlers = (EventHandler)Delegate.Remove(previous, value);
+                handlers = Interlocked.CompareExchange(ref state.PrimaryHandler, newHandlers, previous);
             } while (handlers != previous);
         }
 

@@ -824,9 +824,9 @@ namespace App.Configuration
 			// Cleared so that OnFormClosing can tell a button click from any other way of closing.
 			Tag = null;
 			// Selection is 1-based. A value of 3 focuses and accepts the third button. Zero or a
-			// value past the result count focuses the content link instead.
+			// value past the result or button count focuses the content link instead.
 			int index = (int)Selection();
-			if (index > 0 && index <= Results().Length)
+			if (index > 0 && index <= Results().Length && index <= GetButtons().Length)
 			{
 				AcceptButton = GetButtons()[index - 1];
 				GetButtons()[index - 1].Focus();
@@ -875,12 +875,12 @@ namespace App.Configuration
 			if (useGradientHeader)
 			{
 				Rectangle bounds = new Rectangle(0, 0, footerLayout.Width, GetPreviewLabel().Height);
+				// The gradient spans the full footerLayout width. It is shifted by the label's
+				// Left before the brush is made, so it lines up with the band painted in header
+				// cell (1,0). The icon is then drawn over it.
+				bounds.X = bounds.X - GetPreviewLabel().Left;
 				using (Brush brush = new LinearGradientBrush(bounds, gradientStartColor, gradientEndColor, LinearGradientMode.Horizontal))
 				{
-					// The gradient spans the full footerLayout width. It is shifted by the label's
-					// Left so it lines up with the band painted in header cell (1,0). The icon is
-					// then drawn over it.
-					bounds.X = bounds.X - GetPreviewLabel().Left;
 					e.Graphics.FillRectangle(brush, bounds);
 				}
 				e.Graphics.DrawImage(GetPreviewLabel().Image, 0, 0);

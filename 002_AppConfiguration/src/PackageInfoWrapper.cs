@@ -97,9 +97,12 @@ namespace App.Configuration
 
     internal override void SetParent(ComponentVersion version)
     {
-      // The boolean result of WriteSetting is dropped, so a missing descriptor, a missing node or
-      // a failed save leaves the setting unchanged without any error.
-      WriteSetting(RegistryInstallInfo.DecryptString((char)105, 1640684123, null, 5), version.Name());
+      // A missing descriptor, a missing node or a failed save leaves the setting unchanged and
+      // throws, so the caller does not take the version as switched.
+      if (!WriteSetting(RegistryInstallInfo.DecryptString((char)105, 1640684123, null, 5), version.Name()))
+      {
+        throw new ConfigException(string.Concat("unable to write the version to '", GetSource(), "'"));
+      }
     }
 
     internal override ComponentVersion[] GetChildren()

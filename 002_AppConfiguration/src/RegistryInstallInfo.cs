@@ -80,9 +80,10 @@ namespace App.Configuration
 			{
 				return null;
 			}
-			// A program file without a file version counts as not installed.
-			string version = FileVersionInfo.GetVersionInfo(file).FileVersion;
-			return version == null ? null : new Version(version);
+			// A program file without a numeric file version counts as not installed.
+			Version version;
+			Version.TryParse(FileVersionInfo.GetVersionInfo(file).FileVersion, out version);
+			return version;
 		}
 
 		internal override string GetSource()

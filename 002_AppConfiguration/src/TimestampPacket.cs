@@ -65,8 +65,9 @@ namespace App.Configuration
                 DateTime epoch;
                 int seconds;
 
-                // The count check applies only to the modified time; the accessed and created
-                // reads run without a length check, so a short block fails on read.
+                // Each time is read only when the block still holds its 32-bit count, so a
+                // central directory block that flags all three but holds only the modified time
+                // reads that one.
                 if ((defaultNodeSetup & TransferableStoreEntry.TheLastModifiedDateTime) != 0 && count >= 5)
                 {
                     // Seconds since 1970 as a signed 32-bit value; for example 86400 becomes
@@ -76,14 +77,14 @@ namespace App.Configuration
                     DateTime modified = StyledLinkLabel.AddInterval(SymmetricCipher.ConvertTime(ref epoch, 489, 432), new TimeSpan(0, 0, 0, seconds, 0), 656, 664);
                     extendedDateTime.Modified = SymmetricCipher.ConvertTime(ref modified, 391, 477);
                 }
-                if ((defaultNodeSetup & TransferableStoreEntry.TheLastAccessedDateTime) != 0)
+                if ((defaultNodeSetup & TransferableStoreEntry.TheLastAccessedDateTime) != 0 && count - stream.Position >= 4)
                 {
                     seconds = reader.ReadInt32();
                     epoch = new DateTime(1970, 1, 1, 0, 0, 0);
                     DateTime accessed = StyledLinkLabel.AddInterval(SymmetricCipher.ConvertTime(ref epoch, 580, 541), new TimeSpan(0, 0, 0, seconds, 0), 77, 69);
                     extendedDateTime.Accessed = SymmetricCipher.ConvertTime(ref accessed, 826, 864);
                 }
-                if ((defaultNodeSetup & TransferableStoreEntry.TheCreatedAtDateTime) != 0)
+                if ((defaultNodeSetup & TransferableStoreEntry.TheCreatedAtDateTime) != 0 && count - stream.Position >= 4)
                 {
                     seconds = reader.ReadInt32();
                     epoch = new DateTime(1970, 1, 1, 0, 0, 0);

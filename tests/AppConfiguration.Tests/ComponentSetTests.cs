@@ -98,10 +98,15 @@ public class ComponentSetTests : IDisposable
 	static ItemSet NewSet() => new ItemSet(null, CommandTable.Entries[0], new WorkQueue());
 
 	[Fact]
-	public void SetLoadsThroughQueue_DialogListsVersions_ConfirmedPickIsWrittenBySetParent()
+	public void SetLoadsThroughQueue_RemovedHandlerIsNotCalled_DialogListsVersions_ConfirmedPickIsWrittenBySetParent()
 	{
 		ItemSet set = NewSet();
+		int removedCalls = 0;
+		EventHandler removed = (s, e) => removedCalls++;
+		set.AddChanged(removed);
+		set.RemoveChanged(removed);
 		Assert.Equal(ItemKind.Available, RunUntil(set, set.Reset, ItemKind.Available, ItemKind.Ready, ItemKind.Blocked));
+		Assert.Equal(0, removedCalls);
 
 		string[][] rows = null;
 		bool okAtStart = true;

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -142,7 +143,7 @@ namespace AppConfiguration.Tests
 		}
 
 		[Fact]
-		public void TimestampPacketKeepsItsTimesToTheSecond_AShortBlockFails()
+		public void TimestampPacketKeepsItsTimesToTheSecond_ACentralBlockGivesItsModifiedTimeOnly()
 		{
 			byte[] block = { 7, 0x00, 0xF1, 0x53, 0x65, 0x01, 0, 0, 0, 0x80, 0x51, 0x01, 0x00 };
 			var packet = new TimestampPacket();
@@ -151,7 +152,11 @@ namespace AppConfiguration.Tests
 			copy.Read(packet.GetBytes(), 0, block.Length);
 			Assert.Equal(block, copy.GetBytes());
 
-			Assert.Throws<EndOfStreamException>(() => new TimestampPacket().Read(new byte[] { 3, 1, 2, 3, 4, 5 }, 0, 6));
+			// A central directory block flags all three times but holds the modified one only.
+			byte[] central = { 7, 0x80, 0x51, 0x01, 0x00 };
+			var modifiedOnly = new TimestampPacket();
+			modifiedOnly.Read(central, 0, central.Length);
+			Assert.Equal(central, modifiedOnly.GetBytes().Take(5));
 		}
 
 		[Fact]
